@@ -1,0 +1,13 @@
+namespace NEGFotos.My {
+    using System.Diagnostics;
+    
+    
+    [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    internal class MyApplication : Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
+        
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public MyApplication() {
+        }
+    }
+}
