@@ -1,0 +1,23 @@
+namespace NEGFotos.My {
+    
+    
+    [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+    internal static class MyProject {
+        
+        private static readonly MyComputer m_Computer = new MyComputer();
+        
+        private static readonly MyApplication m_Application = new MyApplication();
+        
+        internal static MyComputer Computer {
+            get {
+                return m_Computer;
+            }
+        }
+        
+        internal static MyApplication Application {
+            get {
+                return m_Application;
+            }
+        }
+    }
+}
