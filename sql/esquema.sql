@@ -1,13 +1,13 @@
 CREATE TABLE RESFOTO
 (
     idResidente int PRIMARY KEY,
-    NIF bytea
+    FOTO bytea
 );
 
 -- Guarda la foto de un residente, sustituyendo la que ya tuviera.
 CREATE PROCEDURE GuardarFotoResidente(image bytea, idResidente int)
 LANGUAGE sql
 AS $$
-    INSERT INTO RESFOTO (idResidente, NIF) VALUES ($2, $1)
-    ON CONFLICT (idResidente) DO UPDATE SET NIF = EXCLUDED.NIF;
+    INSERT INTO RESFOTO (idResidente, FOTO) VALUES ($2, $1)
+    ON CONFLICT (idResidente) DO UPDATE SET FOTO = EXCLUDED.FOTO;
 $$;

@@ -32,7 +32,7 @@ namespace NEGFotos
                     //Si la cadena no viene informada creamos una
                     if (Operators.CompareString(pCadenaSQL, "-1", false) == 0)
                     {
-                        pCadenaSQL = "SELECT NIF FROM RESFOTO WHERE idResidente= " + Conversions.ToString(pidResidente) + "";
+                        pCadenaSQL = "SELECT FOTO FROM RESFOTO WHERE idResidente= " + Conversions.ToString(pidResidente) + "";
                     }
 
 

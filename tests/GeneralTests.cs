@@ -44,7 +44,7 @@ namespace NEGFotos.Tests
             vGeneral.GuardarImagenBBDD(CrearFoto(1, 2, 3), vProcedimiento, 3);
             vGeneral.GuardarImagenBBDD(CrearFoto(9, 8), vProcedimiento, 3);
 
-            string vRuta = vGeneral.CargarImagen(4, "SELECT NIF FROM RESFOTO WHERE idResidente= 3");
+            string vRuta = vGeneral.CargarImagen(4, "SELECT FOTO FROM RESFOTO WHERE idResidente= 3");
 
             Assert.Equal(new byte[] { 9, 8 }, File.ReadAllBytes(vRuta));
         }
