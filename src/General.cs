@@ -67,8 +67,7 @@ namespace NEGFotos
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex1 = ex;
-                MessageBox.Show(ex1.Message, "CargarImagen", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(ex.Message, "CargarImagen", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // On error the path is still returned. It is "" unless it was set before the
                 // failure.
                 funcionesRetorno = vRuta;
@@ -99,8 +98,7 @@ namespace NEGFotos
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception ex1 = ex;
-                MessageBox.Show(ex1.Message, "GuardarImagenBBDD", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(ex.Message, "GuardarImagenBBDD", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 ProjectData.ClearProjectError();
             }
         }
