@@ -18,7 +18,6 @@ namespace NEGFotos
 
         public string CargarImagen(int pidResidente, string pCadenaSQL = "-1")
         {
-            string funcionesRetorno;
             System.Data.DataTable aux = new System.Data.DataTable();
 
             byte[] vImgRecuperada;
@@ -62,7 +61,6 @@ namespace NEGFotos
 
                     vRuta = My.MyProject.Application.Info.DirectoryPath + @"\RECURSOS\FOTOS\FOTO_" + Conversions.ToString(pidResidente) + ".jpg";
                 }
-                funcionesRetorno = vRuta;
             }
             catch (Exception ex)
             {
@@ -70,10 +68,9 @@ namespace NEGFotos
                 MessageBox.Show(ex.Message, "CargarImagen", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 // On error the path is still returned. It is "" unless it was set before the
                 // failure.
-                funcionesRetorno = vRuta;
                 ProjectData.ClearProjectError();
             }
-            return funcionesRetorno;
+            return vRuta;
         }
 
         /// <param name="pidTabla">idResidente o idCentroTrabajo</param>
