@@ -5,7 +5,7 @@ CREATE TABLE RESFOTO
 );
 
 -- Guarda la foto de un residente, sustituyendo la que ya tuviera.
-CREATE PROCEDURE GuardarFotoResidente(image bytea, idResidente int)
+CREATE PROCEDURE GuardarFotoResidente(imagen bytea, idResidente int)
 LANGUAGE sql
 AS $$
     INSERT INTO RESFOTO (idResidente, FOTO) VALUES ($2, $1)

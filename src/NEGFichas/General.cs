@@ -25,13 +25,13 @@ namespace NEGFichas
             return vTabla;
         }
 
-        public void EjecutarProcedimientoAlmacenado(string pSP, byte[] image, int pidTabla)
+        public void EjecutarProcedimientoAlmacenado(string pSP, byte[] pImagen, int pidTabla)
         {
             using (NpgsqlConnection vConexion = new NpgsqlConnection(cadenaConexion))
             using (NpgsqlCommand vComando = new NpgsqlCommand(pSP, vConexion))
             {
                 vComando.CommandType = CommandType.StoredProcedure;
-                vComando.Parameters.AddWithValue(image);
+                vComando.Parameters.AddWithValue(pImagen);
                 vComando.Parameters.AddWithValue(pidTabla);
                 vConexion.Open();
                 vComando.ExecuteNonQuery();
